@@ -63,9 +63,11 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T) found.Add((T)c);
             return found.ToArray();
         }
-        /// <summary>Calls the named method, private ones too, on each component that has it.</summary>
+        /// <summary>Calls the named method, private ones too, on each component that has it; a removed
+        /// object gets none.</summary>
         public void SendMessage(string methodName, object value)
         {
+            if (destroyed) return;
             foreach (Component c in components.ToArray()) c.Send(methodName, value);
         }
         public static GameObject Find(string name)
