@@ -39,6 +39,8 @@ public static class Level
         general = script.AddComponent<ButtonScript>();
         general.speed = 5;
         general.movementposition = 3;
+        general.TotalDeer = 5;
+        general.TotalTime = 600;
         general.myfont = new Font();
         general.background = new Texture2D { name = "background" };
         general.pauseDialogueBox = new Texture2D { name = "pauseDialogueBox" };
