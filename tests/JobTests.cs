@@ -50,7 +50,7 @@ public class JobTests
     }
 
     [Fact]
-    public void FireShootsABulletForOneFrameAndSwitchesTheSound()
+    public void FireShootsABulletForOneFrame()
     {
         Level.Build(3, 1);
         Gun gun = GameObject.Find("M24_Gun").GetComponent<Gun>();
@@ -59,8 +59,6 @@ public class JobTests
         Assert.NotNull(GameObject.FindGameObjectWithTag("Bullet"));
         Engine.Frame(Level.Step);
         Assert.False(gun.bulletFired);
-        Assert.True(Level.general.audioArray[1].enabled);
-        Assert.False(Level.general.audioArray[0].enabled);
     }
 
     [Fact]
@@ -141,11 +139,14 @@ public class JobTests
     }
 
     [Fact]
-    public void FirstTrackPlaysWhileIdle()
+    public void FirstTrackPlaysWhileIdleAndTheSecondAfterAShot()
     {
         Level.Build(3, 1);
         Assert.True(Level.general.audioArray[0].enabled);
         Assert.False(Level.general.audioArray[1].enabled);
+        Level.Press("Fire Button");
+        Assert.False(Level.general.audioArray[0].enabled);
+        Assert.True(Level.general.audioArray[1].enabled);
     }
 
     [Fact]
