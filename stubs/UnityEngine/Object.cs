@@ -137,7 +137,7 @@ namespace UnityEngine
     /// <summary>The engine's part that runs the scripts: scenes, the frame step and its records.</summary>
     public static class Engine
     {
-        public class Routine
+        internal class Routine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
