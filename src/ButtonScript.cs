@@ -8,7 +8,7 @@ using System.Collections;
 public class ButtonScript : MonoBehaviour
 {
     public float gameSecond = 1;
-    private GunHanddle obj;
+    private GunHanddle gunHandle;
     private GameObject playerParent, player;
     public float speed;
     public int DeerKilled=0, bulletsFired = 0;
@@ -58,7 +58,7 @@ public class ButtonScript : MonoBehaviour
         score = 0;
         bulletsFired = 0;
         playerParent = GameObject.FindGameObjectWithTag("PlayerParent");
-        obj = playerParent.transform.FindChild("Player").gameObject.GetComponent<GunHanddle>();
+        gunHandle = playerParent.transform.FindChild("Player").gameObject.GetComponent<GunHanddle>();
         // Left lock is start z plus movementposition and right lock is start z minus it, so left
         // moves raise z and right moves lower it.
         positionLeftlock = playerParent.transform.position.z + movementposition;
@@ -233,12 +233,12 @@ public class ButtonScript : MonoBehaviour
         if (buttonName == "Fire Button")
         {
             runsound = 2;
-           obj.Shoot();
+           gunHandle.Shoot();
 
         }
         if (buttonName == "Zoom Button")
         {
-           obj.Zoom();
+           gunHandle.Zoom();
 
         }
         if (buttonName == "Pausebtn")
