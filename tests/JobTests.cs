@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, on the example's scene.
+// One test for each thing the level scripts do, on the example's scene.
 public class JobTests
 {
     internal static bool Active(string name)
